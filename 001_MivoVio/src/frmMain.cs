@@ -525,7 +525,7 @@ namespace MivoVio
                 profile = ConnectionProfileHandler.GetProfile(profileID);
                 if (profile.ConnectionType != ConnectionProfile.ConnectionProfileType.PluginProvider)
                 {
-                    if (profile.ConnectionStatus != ConnectionProfile.ProfileStatus.Connected)
+                    if (profile.ConnectionStatus != ConnectionProfile.ConnectionStatusType.Started)
                     {
                         ShowConnectedMB();
                         return;
@@ -606,7 +606,7 @@ namespace MivoVio
                         profile = new ConnectionProfile();
                         if (dicProf.TryGetValue(currReminder.ProfileGUID, out profile))
                         {
-                            if (profile.ConnectionStatus != ConnectionProfile.ProfileStatus.Connected)
+                            if (profile.ConnectionStatus != ConnectionProfile.ConnectionStatusType.Started)
                             {
                                 ShowConnectedMB();
                                 break;
@@ -677,7 +677,7 @@ namespace MivoVio
                         profile = new ConnectionProfile();
                         if (dicProf.TryGetValue(currReminder.ProfileGUID, out profile))
                         {
-                            if (profile.ConnectionStatus != ConnectionProfile.ProfileStatus.Connected)
+                            if (profile.ConnectionStatus != ConnectionProfile.ConnectionStatusType.Started)
                             {
                                 ShowConnectedMB();
                                 break;

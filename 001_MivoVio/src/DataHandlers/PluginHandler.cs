@@ -170,7 +170,7 @@ namespace MivoVio.DataHandlers
                         case ReminderValuePair.ReminderAttributes.BodyText:
                             Reminder.BodyText = rvp.Val;
                             break;
-                        case ReminderValuePair.ReminderAttributes.ReminderTimeUTC:
+                        case ReminderValuePair.ReminderAttributes.TimeOccurredUTC:
                             // A failed parse leaves MinValue, which for SnoozeTimeUTC means no
                             // snooze.
                             DateTime.TryParse(rvp.Val, out parseDT);

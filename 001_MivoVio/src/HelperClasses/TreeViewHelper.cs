@@ -72,9 +72,9 @@ namespace MivoVio.HelperClasses
 
             foreach (ConnectionProfile profile in ConnectionProfileHandler.GetAllProfiles())
             {
-                // Profiles that are not Active start with the waiting icon; UpdateTreeNodes then
+                // Profiles that are not Started start with the waiting icon; UpdateTreeNodes then
                 // replaces it according to their actual status.
-                int imageIndex = (profile.ConnectionStatus == ConnectionProfile.ConnectionStatusType.Active) ? TreeViewHelper.OpenStatusIndex : TreeViewHelper.WaitingStatusIndex;
+                int imageIndex = (profile.ConnectionStatus == ConnectionProfile.ConnectionStatusType.Started) ? TreeViewHelper.OpenStatusIndex : TreeViewHelper.WaitingStatusIndex;
 
                 switch (profile.ConnectionType)
                 {
@@ -98,12 +98,12 @@ namespace MivoVio.HelperClasses
                 }
             }
 
-            // The SmarterStats folder is filled but never added to the tree, so UpdateTreeNodes
-            // finds no node for it.
             tvConnections.Nodes.Add(smarterMailNode);
             smarterMailNode.ExpandAll();
             tvConnections.Nodes.Add(smarterTrackNode);
             smarterTrackNode.ExpandAll();
+            tvConnections.Nodes.Add(smarterStatsNode);
+            smarterStatsNode.ExpandAll();
             tvConnections.Nodes.Add(externalProviderNode);
             externalProviderNode.ExpandAll();
             tvConnections.Nodes.Add(pluginProviderNode);
@@ -346,7 +346,7 @@ namespace MivoVio.HelperClasses
         }
         private static void UpdateStatusImage(TreeNode node, ConnectionProfile.ConnectionStatusType connectionStatus)
         {
-            if (connectionStatus == ConnectionProfile.ConnectionStatusType.Active)
+            if (connectionStatus == ConnectionProfile.ConnectionStatusType.Started)
             {
                 node.ImageIndex = OpenStatusIndex;
                 node.SelectedImageIndex = OpenStatusIndex;

@@ -195,7 +195,7 @@ namespace MivoVio.Threads
             {
                 // A profile is paused only once per outage, because IsPendingConnection stays set
                 // after the first pass and blocks the branch on later passes.
-                if (profile.ConnectionStatus == ConnectionProfile.ConnectionStatusType.NotConnected &&
+                if (profile.ConnectionStatus == ConnectionProfile.ConnectionStatusType.Started &&
                     !profile.IsServiceAvailable() && !profile.IsPendingConnection)
                 {
                     // Make sure the connection is paused since the service is not available
@@ -265,7 +265,7 @@ namespace MivoVio.Threads
             // Only external reminders are counted for this log line; internal and plugin reminders
             // never trigger it.
             if (externalReminders.Count > 0)
-                LogHandler.WriteLog(LogHandler.LogType.Info, "Reminders detected: " + externalReminders.Count.ToString());
+                LogHandler.WriteLog(LogHandler.LogType.Notifications, "Reminders detected: " + externalReminders.Count.ToString());
 
             // Generate and store the profile reminder counts
             Dictionary<string, int> outProfileReminderCounts = new Dictionary<string, int>();
