@@ -13,7 +13,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Media;
 using System.Speech.Synthesis;
-using System.Speech.AudioFormat;
 using System.Timers;
 using Timer = System.Windows.Forms.Timer;
 
