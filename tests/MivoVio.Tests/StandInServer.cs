@@ -53,10 +53,7 @@ namespace MivoVio.Tests
 
         public void Start()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "MivoVio.sln")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string dll = Path.Combine(root, "stubs", "NotifyService", "bin", "Debug", "net10.0", "NotifyService.dll");
+            string dll = Path.Combine(TestEnvironment.RepoRoot, "stubs", "NotifyService", "bin", "Debug", "net10.0", "NotifyService.dll");
             ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls http://127.0.0.1:" + Port + " --user agent --password secret --reminders \"" + RemindersFile + "\" --Logging:LogLevel:Default=Warning");
             info.UseShellExecute = false;
             Server = Process.Start(info);

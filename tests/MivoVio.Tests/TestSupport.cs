@@ -40,6 +40,17 @@ namespace MivoVio.Tests
             return AppPath.AppStoragePath;
         }
 
+        public static string RepoRoot
+        {
+            get
+            {
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(root, "MivoVio.sln")))
+                    root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+                return root;
+            }
+        }
+
         public static ConnectionProfile AddProfile(string name, ConnectionProfile.ConnectionProfileType type, string url = "http://127.0.0.1:1/NotifyService.asmx")
         {
             ConnectionProfile profile = new ConnectionProfile { ProfileName = name, ConnectionType = type, ConnectionURL = url, AuthPassword = name + "-pw", StartAppConnected = false };
