@@ -114,5 +114,24 @@ namespace MivoVio.Tests
                 Assert.Equal(ConnectionProfile.ConnectionStatusType.Started, profile.ConnectionStatus);
             }
         }
+
+        [Fact]
+        public void StoppedProfileSendsNothingAndAnswersItsLastList()
+        {
+            TestEnvironment.Reset();
+            using (StandInServer server = new StandInServer(StandInServer.Reminder("1", "alice", "Cached", DateTime.UtcNow)))
+            {
+                ConnectionProfile profile = server.StartedProfile();
+                profile.StopConnections();
+                string before = System.IO.File.ReadAllText(server.RemindersFile);
+
+                profile.DissmissReminder("1");
+                profile.SnoozeReminder("1", 3600);
+                profile.DismissAllReminders();
+
+                Assert.Equal(before, System.IO.File.ReadAllText(server.RemindersFile));
+                Assert.Equal("Cached", profile.GetAllReminders(false).Single().Subject);
+            }
+        }
     }
 }
