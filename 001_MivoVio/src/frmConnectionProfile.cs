@@ -1,7 +1,6 @@
 namespace MivoVio
 {
     using System;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
     using MivoVio.Data;
