@@ -105,7 +105,7 @@ namespace MivoVio.Tests
                 frm.Dispose();
             });
 
-            SettingsHandler.SaveSettings(new Settings(), Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N") + ".xml"));
+            SettingsHandler.SaveSettings(new Settings(), TestEnvironment.TempPath(".xml"));
             SettingsHandler.LoadSettingsFromFile();
             Assert.False(SettingsHandler.GlobalSettings.NotifyPlaySound);
             Assert.True(SettingsHandler.GlobalSettings.EnableConnectionNotifications);
@@ -136,7 +136,7 @@ namespace MivoVio.Tests
             TestEnvironment.Reset();
             TestEnvironment.AddProfile("Tickets", ConnectionProfile.ConnectionProfileType.SmarterTrack, "http://127.0.0.1:7/a.asmx");
             TestEnvironment.AddProfile("Other", ConnectionProfile.ConnectionProfileType.ExternalProvider, "http://127.0.0.1:8/b.asmx");
-            string file = Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N") + ".xml");
+            string file = TestEnvironment.TempPath(".xml");
             bool updated = false;
 
             Ui.Run(() =>
@@ -173,7 +173,7 @@ namespace MivoVio.Tests
         public void ImportRefusesAFileThatDoesNotExist()
         {
             TestEnvironment.Reset();
-            string file = Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N") + ".xml");
+            string file = TestEnvironment.TempPath(".xml");
 
             Ui.Run(() =>
             {

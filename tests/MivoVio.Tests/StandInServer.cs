@@ -16,7 +16,7 @@ namespace MivoVio.Tests
     /// </summary>
     public sealed class StandInServer : IDisposable
     {
-        public readonly string RemindersFile = Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N") + ".xml");
+        public readonly string RemindersFile = TestEnvironment.TempPath(".xml");
         public readonly string Url;
         private readonly int Port;
         private Process Server;

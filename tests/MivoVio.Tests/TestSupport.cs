@@ -22,9 +22,17 @@ namespace MivoVio.Tests
     /// </summary>
     public static class TestEnvironment
     {
+        /// <summary>
+        /// A new path under the tests' temporary folder, ending in the suffix given.
+        /// </summary>
+        public static string TempPath(string suffix = "")
+        {
+            return Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N") + suffix);
+        }
+
         public static string Reset(bool isFirstLoad = false)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N"));
+            string dir = TempPath();
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
             // The program opens Images\ and Sounds\ relative to the working directory.
@@ -141,11 +149,6 @@ namespace MivoVio.Tests
         public static void Click(object owner, string button)
         {
             Get<Button>(owner, button).PerformClick();
-        }
-
-        public static void Call(object owner, string method, params object[] args)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(owner, args);
         }
     }
 }

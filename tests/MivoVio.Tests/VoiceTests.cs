@@ -22,7 +22,7 @@ namespace MivoVio.Tests
             InternalReminderHandler.SaveReminder(new Reminder { Subject = "Ticket [ABC-12345678-1234] waiting", ReminderType = Reminder.AlertType.Internal, TimeOccurredUTC = DateTime.UtcNow }, false);
 
             // A stand-in espeak-ng on PATH writes down what it is given to speak.
-            string bin = Path.Combine(Path.GetTempPath(), "MivoVioTests", Guid.NewGuid().ToString("N"));
+            string bin = TestEnvironment.TempPath();
             Directory.CreateDirectory(bin);
             string spoken = Path.Combine(bin, "spoken.txt");
             string script = Path.Combine(bin, "espeak-ng");
