@@ -579,8 +579,9 @@ namespace MivoVio
         private void DismissSelectedReminders()
         {
             // dicProf caches each profile, so it is fetched once per call. The break on a
-            // disconnected profile leaves the whole loop. The remaining selected reminders are not
-            // dismissed, but the file write and selection reset below still run.
+            // disconnected profile, found on its first or a later reminder, leaves the whole loop.
+            // The remaining selected reminders are not dismissed, but the file write and selection
+            // reset below still run.
             Dictionary<string, ConnectionProfile> dicProf = new Dictionary<string, ConnectionProfile>();
             bool hasInternal = false;
             ConnectionProfile profile;
@@ -624,6 +625,11 @@ namespace MivoVio
                         else
                         {
                             dicProf[currReminder.ProfileGUID] = ConnectionProfileHandler.GetProfile(currReminder.ProfileGUID);
+                            if (dicProf[currReminder.ProfileGUID].ConnectionStatus != ConnectionProfile.ConnectionStatusType.Started)
+                            {
+                                ShowConnectedMB();
+                                break;
+                            }
                             dicProf[currReminder.ProfileGUID].DissmissReminder(currReminder.ReminderID);
                         }
                     }
@@ -658,16 +664,16 @@ namespace MivoVio
         private void SnoozeMethod(int snoozedSeconds, List<Reminder> reminders)
         {
             // Follows the dismiss pattern: profiles are cached in dicProf, a disconnected profile
-            // stops the rest, and the reminder file is written once at the end. Reminders with an
-            // empty ProfileGUID are skipped. The method ends by resetting the selection and
-            // stopping the icon flash and sound repeat.
+            // stops the rest, and the reminder file is written once at the end. Web service
+            // reminders with an empty ProfileGUID are skipped; internal ones have none. The method
+            // ends by resetting the selection and stopping the icon flash and sound repeat.
             Dictionary<string, ConnectionProfile> dicProf = new Dictionary<string, ConnectionProfile>();
             bool hasInternal = false;
             ConnectionProfile profile;
 
             foreach (Reminder currReminder in reminders)
             {
-                if (currReminder != null && !String.IsNullOrEmpty(currReminder.ProfileGUID))
+                if (currReminder != null && (currReminder.IsInternalOrPlugin() || !String.IsNullOrEmpty(currReminder.ProfileGUID)))
                 {
                     if (!currReminder.IsInternalOrPlugin())
                     {
@@ -686,6 +692,11 @@ namespace MivoVio
                         else
                         {
                             dicProf[currReminder.ProfileGUID] = ConnectionProfileHandler.GetProfile(currReminder.ProfileGUID);
+                            if (dicProf[currReminder.ProfileGUID].ConnectionStatus != ConnectionProfile.ConnectionStatusType.Started)
+                            {
+                                ShowConnectedMB();
+                                break;
+                            }
                             dicProf[currReminder.ProfileGUID].SnoozeReminder(currReminder.ReminderID, snoozedSeconds);
                         }
                     }                    
@@ -715,8 +726,9 @@ namespace MivoVio
             {
                 // Turns stored row indices into Reminder objects through the hidden colReminderID
                 // and colProfileGUID cells; an empty GUID means an internal reminder. Out-of-range
-                // indices are skipped. A row missing either value yields a blank new Reminder. Any
-                // exception yields an empty list, so the caller acts on nothing.
+                // indices are skipped. A row missing either value yields a blank new Reminder, and
+                // a row whose profile is gone yields null. Any exception yields an empty list, so
+                // the caller acts on nothing.
                 try
                 {
                     List<Reminder> reminders = new List<Reminder>();
@@ -740,7 +752,7 @@ namespace MivoVio
                                 {
                                     //Get Reminder object
                                     ConnectionProfile profile = ConnectionProfileHandler.GetProfile(profileGUID);
-                                    reminder = profile.GetReminder(reminderID.ToString());
+                                    reminder = profile == null ? null : profile.GetReminder(reminderID.ToString());
                                 }                                
                             }
                             reminders.Add(reminder);
@@ -1798,7 +1810,9 @@ namespace MivoVio
             try
             {
                 // Alternates every 700 ms between two icon files, loaded from paths relative to
-                // the working directory. A load failure is logged and the timer keeps running.
+                // the working directory, and frees the icon it replaces. A load failure is logged
+                // and the timer keeps running.
+                System.Drawing.Icon previousIcon = notMain.Icon;
                 if (NextTaskbarIcon == TaskbarIconTypes.Normal)
                 {
                     notMain.Icon = new System.Drawing.Icon("Images\\Yellow-white-Notify.ico");
@@ -1809,6 +1823,7 @@ namespace MivoVio
                     notMain.Icon = new System.Drawing.Icon("Images\\Yellow_Notify.ico");
                     NextTaskbarIcon = TaskbarIconTypes.Normal;
                 }
+                previousIcon.Dispose();
             }
             catch (Exception ex)
             {

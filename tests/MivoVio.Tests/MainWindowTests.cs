@@ -48,6 +48,9 @@ namespace MivoVio.Tests
             using (StandInServer server = new StandInServer(StandInServer.Reminder("1", "alice", "Later", DateTime.UtcNow)))
             {
                 server.StartedProfile();
+                SettingsHandler.SaveSettings(new Settings { IsFirstLoad = false, EnableErrorNotifications = true });
+                Reminder own = new Reminder { Subject = "Own", ReminderType = Reminder.AlertType.Internal };
+                InternalReminderHandler.SaveReminder(own, false);
 
                 Ui.Run(() =>
                 {
@@ -58,12 +61,14 @@ namespace MivoVio.Tests
                     Ui.Get<ComboBox>(frm, "cboSnoozeTimeFrame").SelectedItem = "2 Hours";
                     frm.CurrentReminderIndices.Clear();
                     frm.CurrentReminderIndices.Add(0);
+                    frm.CurrentReminderIndices.Add(1);
                     Ui.Click(frm, "btnSnooze");
                     frm.Dispose();
                 });
 
                 string snooze = (string)System.Xml.Linq.XDocument.Load(server.RemindersFile).Root.Element("Reminder").Attribute("snooze");
                 Assert.InRange(DateTime.Parse(snooze).ToUniversalTime(), DateTime.UtcNow.AddSeconds(7190), DateTime.UtcNow.AddSeconds(7210));
+                Assert.InRange(own.SnoozeTimeUTC, DateTime.UtcNow.AddSeconds(7190), DateTime.UtcNow.AddSeconds(7210));
             }
         }
     }

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using MivoVio.Data;
 using MivoVio.Data.Events;
+using MivoVio.Data.Providers;
 using MivoVio.DataHandlers;
 using MivoVio.HelperClasses;
 using MivoVio.Threads;
@@ -71,6 +75,62 @@ namespace MivoVio.Tests
         }
 
         [Fact]
+        public void ReminderFileKeepsTheEntriesPastABadOneAndAFailedWriteIsOnlyLogged()
+        {
+            TestEnvironment.Reset();
+            SettingsHandler.GlobalSettings.EnableErrorNotifications = true;
+            string file = AppPath.InternalAlertsFilePath;
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><Reminders>"
+                + "<Reminder guid=\"r1\"><Subject value=\"One\" /><ReminderType value=\"Internal\" /></Reminder>"
+                + "<Reminder guid=\"r2\"><Subject value=\"Two\" /><ReminderType /></Reminder>"
+                + "<Reminder guid=\"r3\"><Subject value=\"Three\" /><ReminderType value=\"Internal\" /></Reminder></Reminders>");
+
+            InternalReminderHandler.LoadRemindersFromFile();
+            InternalReminderHandler.WriteRemindersToFile();
+            Assert.Equal(new[] { "r1", "r2", "r3" }, InternalReminderHandler.GetRemindersFromFile(file).Select(r => r.ReminderID).OrderBy(id => id));
+
+            InternalReminderHandler.DismissAllInternalReminders(false);
+            File.Delete(file);
+            Directory.CreateDirectory(file);
+            InternalReminderHandler.SaveReminder(new Reminder { Subject = "Unsaved", ReminderType = Reminder.AlertType.Internal }, true);
+            Assert.Contains("Error occurred while writing internal reminders to file", File.ReadAllText(AppPath.ErrorLogFilePath));
+            Assert.Equal(new[] { "Unsaved" }, InternalReminderHandler.GetAllInternalReminders(true).Select(r => r.Subject));
+        }
+
+        [Fact]
+        public void ProviderFieldsRoundTripThroughTheProviderFile()
+        {
+            TestEnvironment.Reset();
+            string file = TestEnvironment.TempPath(".xml");
+            Provider desk = new Provider { ProviderName = "Desk", ProviderURL = "http://127.0.0.1/desk", Enabled = true };
+            desk.ProviderFields.Add(new ProviderField("user", "alice"));
+            desk.ProviderFields.Add(new ProviderField("team", "support"));
+            ProviderHandler.WriteProvidersToFile(file, new List<Provider> { desk, new Provider { ProviderName = "Empty" } });
+
+            List<Provider> loaded = ProviderHandler.GetProvidersFromFile(file);
+
+            Assert.Equal(new[] { "Desk", "Empty" }, loaded.Select(p => p.ProviderName));
+            Assert.Equal(new[] { "user=alice", "team=support" }, loaded[0].ProviderFields.Select(f => f.Key + "=" + f.Val));
+            Assert.Empty(loaded[1].ProviderFields);
+        }
+
+        [Fact]
+        public void UpdatePassThatThrowsIsLoggedAndTheNextPassWaits()
+        {
+            TestEnvironment.Reset();
+            // With no view named, looking up the selected profile throws.
+            UpdateThread.CurrentProfileName = null;
+
+            UpdateThread.PerformAsyncUpdate();
+            Assert.False(UpdateThread.AsyncThreadPerforming);
+
+            new Thread(UpdateThread.UpdateThreadMethod) { IsBackground = true }.Start();
+            Thread.Sleep(1000);
+            UpdateThread.CurrentProfileName = TreeViewHelper.TreeAllNotifications;
+            Assert.InRange(Regex.Matches(File.ReadAllText(AppPath.ErrorLogFilePath), "Error in update thread").Count, 2, 10);
+        }
+
+        [Fact]
         public void LogPastTenMillionBytesMovesToBak()
         {
             TestEnvironment.Reset();
@@ -101,6 +161,10 @@ namespace MivoVio.Tests
 
                 BrowserHandler.LoadBrowserNotification(ref browser, "Open <a href=\"http://127.0.0.1/t/2\" target=\"_self\">ticket 2</a>");
                 Assert.Contains("Open <a target=\"_blank\" href=\"http://127.0.0.1/t/2\" target=\"_blank\">ticket 2</a>", File.ReadAllText(page));
+
+                // Other markup shows as text, and braces beside a link stay as written.
+                BrowserHandler.LoadBrowserNotification(ref browser, "<b>Disk</b> <script>alert(1)</script> on {server} <a href=\"http://127.0.0.1/t/3\">ticket {3}</a>");
+                Assert.Contains("&lt;b&gt;Disk&lt;/b&gt; &lt;script&gt;alert(1)&lt;/script&gt; on {server} <a target=\"_blank\" href=\"http://127.0.0.1/t/3\">ticket {3}</a>", File.ReadAllText(page));
                 browser.Dispose();
             });
         }

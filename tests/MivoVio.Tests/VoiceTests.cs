@@ -61,12 +61,12 @@ namespace MivoVio.Tests
         }
 
         [Fact]
-        public void PhonicConvertReplacesTheFirstMatchingWordAndAppliesRegexRules()
+        public void PhonicConvertReplacesEveryMatchingWordAndAppliesRegexRules()
         {
             TestEnvironment.Reset();
             VoiceDictionaryHandler.LoadVoiceEntriesFromFile();
 
-            Assert.Equal("forr of 4 K B and KB, or KB", VoiceDictionaryHandler.PhonicConvert("4 of 4 KB and KB, or KB"));
+            Assert.Equal("forr of forr K B and KB, or K B", VoiceDictionaryHandler.PhonicConvert("4 of 4 KB and KB, or KB"));
             Assert.Equal("Reply to  on Monday, now", VoiceDictionaryHandler.PhonicConvert("Reply to [A1B-0000ABCD-12EF] on Mon, now"));
         }
     }

@@ -183,8 +183,9 @@ namespace MivoVio.Data
                 if (!this.IsPlugin)
                 {
                     // The reminder list is read while the status is still the old one. If that was
-                    // Started, the cache is refreshed from the service before stopping.
-                    this.LastRemindersConnected = this.GetAllReminders(true);
+                    // Started, the cache is refreshed from the service before stopping; a failed
+                    // call leaves the cache as it was.
+                    this.GetAllReminders(true);
                 }
 
                 this.ConnectionStatus = Data.ConnectionProfile.ConnectionStatusType.Stopped;
@@ -197,11 +198,14 @@ namespace MivoVio.Data
                                     + this.ProfileName + "\" is no longer receiving notifications";
                 TrackingHelper.TrackConnection(TrackingHelper.RecordType.Log, "Connection Stopped", strMessage, strMessage);
 
-                // Not reached if any step above throws, because the empty catch drops the error
-                // without reporting it.
+                // Not reached if any step above throws; the error is reported below.
                 this.IsPendingConnection = false;
             } // end try
-            catch { }
+            catch (Exception ex)
+            {
+                string strMessage = "Error occurred while running StopConnections() for profile " + this.ProfileName;
+                TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", strMessage, strMessage, ex);
+            } // end catch
         }
 
         /// <summary>

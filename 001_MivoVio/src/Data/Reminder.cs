@@ -28,13 +28,11 @@ namespace MivoVio.Data
                 DateTime dtLocal = TimeOccurredUTC.ToLocalTime();
                 string output = string.Empty;
 
-                // The day is compared in UTC, but the output is in local time. For example, in
-                // UTC+10, 22:00 UTC yesterday shows only as "8:00 AM" of today's local date with
-                // no weekday.
-                if (TimeOccurredUTC.Date == DateTime.UtcNow.Date)
+                // The day is compared in local time, the same as the output.
+                if (dtLocal.Date == DateTime.Now.Date)
                     output = dtLocal.ToString("t");
-                else if (TimeOccurredUTC.Date < DateTime.UtcNow.Date && TimeOccurredUTC.Date > DateTime.UtcNow.AddDays(-7) ||
-                    TimeOccurredUTC.Date > DateTime.UtcNow.Date && TimeOccurredUTC.Date < DateTime.UtcNow.AddDays(7))
+                else if (dtLocal.Date < DateTime.Now.Date && dtLocal.Date > DateTime.Now.AddDays(-7) ||
+                    dtLocal.Date > DateTime.Now.Date && dtLocal.Date < DateTime.Now.AddDays(7))
                     output = dtLocal.ToString("ddd") + ", " + dtLocal.ToString("t");
                 else
                     output = dtLocal.ToString("d");
@@ -55,10 +53,10 @@ namespace MivoVio.Data
                 DateTime dtLocal = SnoozeTimeUTC.ToLocalTime();
                 string output = string.Empty;
 
-                if (SnoozeTimeUTC.Date == DateTime.UtcNow.Date)
+                if (dtLocal.Date == DateTime.Now.Date)
                     output = dtLocal.ToString("t");
-                else if (SnoozeTimeUTC.Date < DateTime.UtcNow.Date && SnoozeTimeUTC.Date > DateTime.UtcNow.AddDays(-7) ||
-                    SnoozeTimeUTC.Date > DateTime.UtcNow.Date && SnoozeTimeUTC.Date < DateTime.UtcNow.AddDays(7))
+                else if (dtLocal.Date < DateTime.Now.Date && dtLocal.Date > DateTime.Now.AddDays(-7) ||
+                    dtLocal.Date > DateTime.Now.Date && dtLocal.Date < DateTime.Now.AddDays(7))
                     output = dtLocal.ToString("ddd") + ", " + dtLocal.ToString("t");
                 else
                     output = dtLocal.ToString("d");

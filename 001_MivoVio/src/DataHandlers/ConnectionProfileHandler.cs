@@ -83,6 +83,7 @@ namespace MivoVio.DataHandlers
             //Check if the file extension is xml
             if (xmlFile.Extension.ToUpperInvariant().Contains("XML"))
             {
+                XmlTextReader xmlRead = null;
                 try
                 {
                     //Check and see if the file exists
@@ -106,7 +107,7 @@ namespace MivoVio.DataHandlers
                     }
 
                     //Create the xml reader
-                    XmlTextReader xmlRead = new XmlTextReader(fileLocation);
+                    xmlRead = new XmlTextReader(fileLocation);
 
                     //Do not resolve external entities
                     xmlRead.XmlResolver = null;
@@ -141,6 +142,14 @@ namespace MivoVio.DataHandlers
 
                     //Track error
                     TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", errMessage, errMessage, ex);
+                }
+                finally
+                {
+                    //Close the reader after an error too
+                    if (xmlRead != null)
+                    {
+                        xmlRead.Close();
+                    }
                 }
             }
 
@@ -251,7 +260,10 @@ namespace MivoVio.DataHandlers
         {
             try
             {
-                ConnectionProfileHandler.WriteProfilesToFile(AppPath.ProfilesFilePath, new List<ConnectionProfile>(ConnectionProfileHandler.Profiles.Values));                
+                lock (ConnectionProfileHandler.ProfileLocker)
+                {
+                    ConnectionProfileHandler.WriteProfilesToFile(AppPath.ProfilesFilePath, new List<ConnectionProfile>(ConnectionProfileHandler.Profiles.Values));
+                }
             }
             catch (Exception ex)
             {
@@ -281,7 +293,10 @@ namespace MivoVio.DataHandlers
         //This method writes the profiles to the file (file location specified)
         public static void WriteProfilesToFile(string fileLocation)
         {
-            WriteProfilesToFile(fileLocation, new List<ConnectionProfile>(ConnectionProfileHandler.Profiles.Values));
+            lock (ConnectionProfileHandler.ProfileLocker)
+            {
+                WriteProfilesToFile(fileLocation, new List<ConnectionProfile>(ConnectionProfileHandler.Profiles.Values));
+            }
         }
 
         //This method writes the profiles to the file
@@ -292,76 +307,84 @@ namespace MivoVio.DataHandlers
                 //Create the xml writer
                 XmlTextWriter xmlWrite = new XmlTextWriter(fileLocation, null);
 
-                //Write the document start
-                xmlWrite.WriteStartDocument();
-
-                //Write the root element
-                xmlWrite.WriteStartElement("Profiles");
-
-
-                //Write each profile into it's own element
-                foreach (ConnectionProfile profile in profiles)
+                try
                 {
-                    xmlWrite.WriteStartElement("Profile");
+                    //Write the document start
+                    xmlWrite.WriteStartDocument();
 
-                    //Write the profile GUID
-                    xmlWrite.WriteAttributeString("guid", profile.ProfileGUID);
+                    //Write the root element
+                    xmlWrite.WriteStartElement("Profiles");
 
-                    //Write the profile's name
-                    xmlWrite.WriteStartElement("ProfileName");
-                    xmlWrite.WriteAttributeString("value", profile.ProfileName);
-                    xmlWrite.WriteEndElement();
 
-                    //Write the profile's type
-                    xmlWrite.WriteStartElement("ConnectionType");
-                    xmlWrite.WriteAttributeString("value", profile.ConnectionType.ToString());
-                    xmlWrite.WriteEndElement();
-
-                    //Write the profile's connection URL
-                    xmlWrite.WriteStartElement("ConnectionURL");
-                    xmlWrite.WriteAttributeString("value", profile.ConnectionURL);
-                    xmlWrite.WriteEndElement();
-
-                    //Write the profile's auth username
-                    xmlWrite.WriteStartElement("AuthUsername");
-                    xmlWrite.WriteAttributeString("value", profile.AuthUsername);
-                    xmlWrite.WriteEndElement();
-
-                    //Write the profile's auth password
-                    xmlWrite.WriteStartElement("AuthPassword");
-                    xmlWrite.WriteAttributeString("value", Encryption.ToBase64(profile.AuthPassword));
-                    xmlWrite.WriteEndElement();
-
-                    //Write the profile's data username
-                    xmlWrite.WriteStartElement("DataUsername");
-                    xmlWrite.WriteAttributeString("value", profile.DataUsername);
-                    xmlWrite.WriteEndElement();
-
-                    //Write the profile's start app connected state
-                    xmlWrite.WriteStartElement("StartAppConnected");
-                    xmlWrite.WriteAttributeString("value", profile.StartAppConnected.ToString());
-                    xmlWrite.WriteEndElement();
-
-                    //Write the profile's custom vars
-                    foreach (KeyValuePair<ConnectionProfile.CustomVariableTypes, String> customVar in profile.CustomVars)
+                    //Write each profile into it's own element
+                    foreach (ConnectionProfile profile in profiles)
                     {
-                        xmlWrite.WriteStartElement("CustomVariable");
-                        xmlWrite.WriteAttributeString("type", customVar.Key.ToString());
-                        xmlWrite.WriteAttributeString("value", customVar.Value);
+                        xmlWrite.WriteStartElement("Profile");
+
+                        //Write the profile GUID
+                        xmlWrite.WriteAttributeString("guid", profile.ProfileGUID);
+
+                        //Write the profile's name
+                        xmlWrite.WriteStartElement("ProfileName");
+                        xmlWrite.WriteAttributeString("value", profile.ProfileName);
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's type
+                        xmlWrite.WriteStartElement("ConnectionType");
+                        xmlWrite.WriteAttributeString("value", profile.ConnectionType.ToString());
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's connection URL
+                        xmlWrite.WriteStartElement("ConnectionURL");
+                        xmlWrite.WriteAttributeString("value", profile.ConnectionURL);
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's auth username
+                        xmlWrite.WriteStartElement("AuthUsername");
+                        xmlWrite.WriteAttributeString("value", profile.AuthUsername);
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's auth password
+                        xmlWrite.WriteStartElement("AuthPassword");
+                        xmlWrite.WriteAttributeString("value", Encryption.ToBase64(profile.AuthPassword));
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's data username
+                        xmlWrite.WriteStartElement("DataUsername");
+                        xmlWrite.WriteAttributeString("value", profile.DataUsername);
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's start app connected state
+                        xmlWrite.WriteStartElement("StartAppConnected");
+                        xmlWrite.WriteAttributeString("value", profile.StartAppConnected.ToString());
+                        xmlWrite.WriteEndElement();
+
+                        //Write the profile's custom vars
+                        foreach (KeyValuePair<ConnectionProfile.CustomVariableTypes, String> customVar in profile.CustomVars)
+                        {
+                            xmlWrite.WriteStartElement("CustomVariable");
+                            xmlWrite.WriteAttributeString("type", customVar.Key.ToString());
+                            xmlWrite.WriteAttributeString("value", customVar.Value);
+                            xmlWrite.WriteEndElement();
+                        }
+
                         xmlWrite.WriteEndElement();
                     }
 
+                    //Close the tags
                     xmlWrite.WriteEndElement();
+
+                    //Vaccuum the output stream
+                    xmlWrite.Flush();
+
+                    //Close the document
+                    xmlWrite.Close();
                 }
-
-                //Close the tags
-                xmlWrite.WriteEndElement();
-
-                //Vaccuum the output stream
-                xmlWrite.Flush();
-
-                //Close the document
-                xmlWrite.Close();
+                finally
+                {
+                    //Close the document after an error too
+                    xmlWrite.Close();
+                }
             }
         }
 

@@ -73,6 +73,7 @@ namespace MivoVio.DataHandlers
             FileInfo fileInfo = new FileInfo(fileLocation);
             if (fileInfo.Extension.ToUpperInvariant().Contains("XML"))
             {
+                XmlTextReader xmlRead = null;
                 try
                 {
                     if (!File.Exists(fileLocation))
@@ -85,7 +86,7 @@ namespace MivoVio.DataHandlers
                         xmlWriter.Close();
                     }
 
-                    XmlTextReader xmlRead = new XmlTextReader(fileLocation);
+                    xmlRead = new XmlTextReader(fileLocation);
                     xmlRead.XmlResolver = null;
                     while (xmlRead.Read())
                     {
@@ -110,6 +111,13 @@ namespace MivoVio.DataHandlers
                 {
                     String errorString = "Error occurred while getting internal reminders from file";
                     TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", errorString, errorString, ex);
+                }
+                finally
+                {
+                    if (xmlRead != null)
+                    {
+                        xmlRead.Close();
+                    }
                 }
             }
 
@@ -172,7 +180,7 @@ namespace MivoVio.DataHandlers
                             break;
 
                         case "REMINDERTYPE":
-                            switch (xmlRead["value"].ToUpperInvariant())
+                            switch ((xmlRead["value"] ?? string.Empty).ToUpperInvariant())
                             {
                                 case "INTERNAL":
                                     retReminder.ReminderType = Reminder.AlertType.Internal;
@@ -210,7 +218,10 @@ namespace MivoVio.DataHandlers
         {
             try
             {
-                WriteRemindersToFile(AppPath.InternalAlertsFilePath, new List<Reminder>(Reminders.Values));
+                lock (RemindersLocker)
+                {
+                    WriteRemindersToFile(AppPath.InternalAlertsFilePath, new List<Reminder>(Reminders.Values));
+                }
             }
             catch (Exception ex)
             {
@@ -227,7 +238,10 @@ namespace MivoVio.DataHandlers
         {
             try
             {
-                WriteRemindersToFile(fileLocation, new List<Reminder>(Reminders.Values));
+                lock (RemindersLocker)
+                {
+                    WriteRemindersToFile(fileLocation, new List<Reminder>(Reminders.Values));
+                }
             }
             catch (Exception ex)
             {
@@ -242,11 +256,12 @@ namespace MivoVio.DataHandlers
          */
         public static void WriteRemindersToFile(string fileLocation, List<Reminder> reminders)
         {
+            XmlTextWriter xmlWriter = null;
             try
             {
                 lock (RemindersLocker)
                 {
-                    XmlTextWriter xmlWriter = new XmlTextWriter(fileLocation, null);
+                    xmlWriter = new XmlTextWriter(fileLocation, null);
                     xmlWriter.WriteStartDocument();
                     xmlWriter.WriteStartElement("Reminders");
                     foreach (Reminder rm in reminders)
@@ -267,11 +282,11 @@ namespace MivoVio.DataHandlers
                         xmlWriter.WriteEndElement();
 
                         xmlWriter.WriteStartElement("SnoozeTimeUTC");
-                        xmlWriter.WriteAttributeString("value", rm.SnoozeTimeUTC.ToString());
+                        xmlWriter.WriteAttributeString("value", rm.SnoozeTimeUTC.ToString("s"));
                         xmlWriter.WriteEndElement();
 
                         xmlWriter.WriteStartElement("TimeOccurredUTC");
-                        xmlWriter.WriteAttributeString("value", rm.TimeOccurredUTC.ToString());
+                        xmlWriter.WriteAttributeString("value", rm.TimeOccurredUTC.ToString("s"));
                         xmlWriter.WriteEndElement();
 
                         xmlWriter.WriteStartElement("OwnerProfileName");
@@ -283,7 +298,7 @@ namespace MivoVio.DataHandlers
                         xmlWriter.WriteEndElement();
 
                         xmlWriter.WriteStartElement("ProfileGUID");
-                        xmlWriter.WriteAttributeString("value", rm.ProfileGUID.ToString());
+                        xmlWriter.WriteAttributeString("value", rm.ProfileGUID);
                         xmlWriter.WriteEndElement();
 
                         xmlWriter.WriteEndElement();
@@ -296,8 +311,17 @@ namespace MivoVio.DataHandlers
             }
             catch (Exception ex)
             {
+                // Logged only: a notification of it would be saved through this same write and
+                // fail again, over and over.
                 String errorString = "Error occurred while writing internal reminders to file";
-                TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", errorString, errorString, ex);
+                TrackingHelper.TrackError(TrackingHelper.RecordType.Log, "Error Occurred", errorString, errorString, ex);
+            }
+            finally
+            {
+                if (xmlWriter != null)
+                {
+                    xmlWriter.Close();
+                }
             }
         }
 
@@ -640,29 +664,35 @@ namespace MivoVio.DataHandlers
         {
             if (notification != LastBrowserValue)
             {
-                //Replace all the \r\n with an actual <br /> tag, so it will break the line.
-                string outputString = notification.Replace("\r\n", "<br />").Replace("\n\n", "<br /><br />").Replace("\n", "<br />");
+                //Encode the text, so markup in it shows as text, then replace all the \r\n with an actual <br /> tag, so it will break the line.
+                string outputString = System.Net.WebUtility.HtmlEncode(notification).Replace("\r\n", "<br />").Replace("\n\n", "<br /><br />").Replace("\n", "<br />");
                 outputString = outputString.Replace("\r", "<br />");
 
                 #region Regex Replace
 
                 //Some notifaction may already have links with them, so I need to ignore if they have a link in them already, so they don't get double linked.
-                if (outputString.Contains("<a href") || outputString.Contains("</a>") || outputString.Contains("<a target") || outputString.Contains("<a class") || outputString.Contains("<a style"))
+                if (outputString.Contains("&lt;a href") || outputString.Contains("&lt;/a&gt;") || outputString.Contains("&lt;a target") || outputString.Contains("&lt;a class") || outputString.Contains("&lt;a style"))
                 {
-                    //Find all the <a links in the message.
+                    //Find all the <a links in the message, the only markup that is kept. The braces of the text are doubled, so string.Format shows them as they are.
                     List<string> replaceStrings = new List<string>();
                     int counter = 0;
-                    while (outputString.Contains("<a"))
+                    outputString = outputString.Replace("{", "{{").Replace("}", "}}");
+                    while (outputString.Contains("&lt;a "))
                     {
-                        string subString = outputString.Substring(outputString.IndexOf("<a"));
-                        string linkString = subString.Substring(0, subString.IndexOf(">"));
-                        string replaceString = linkString.Replace("<a", "<a target=\"_blank\"");
+                        string subString = outputString.Substring(outputString.IndexOf("&lt;a "));
+                        //A link tag that is never closed stays text.
+                        if (!subString.Contains("&gt;"))
+                        {
+                            break;
+                        }
+                        string linkString = subString.Substring(0, subString.IndexOf("&gt;") + 4);
+                        string replaceString = System.Net.WebUtility.HtmlDecode(linkString.Replace("{{", "{").Replace("}}", "}")).Replace("<a", "<a target=\"_blank\"");
                         outputString = outputString.Replace(linkString, "{" + counter.ToString() + "}");
                         replaceStrings.Add(replaceString);
                         counter++;
                     }
                     //preload all the fixed links back into the string.
-                    outputString = string.Format(outputString, replaceStrings.ToArray());
+                    outputString = string.Format(outputString.Replace("&lt;/a&gt;", "</a>"), replaceStrings.ToArray());
 
                     //Just want to squeeze out the look for links, so if they already have a target set, it gets replaced as blank.
                     outputString = outputString.Replace("target=\"_self\"", "target=\"_blank\"");
@@ -673,12 +703,7 @@ namespace MivoVio.DataHandlers
                 {
                     //Check and convert any ref link to actual links.
                     System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"http(s)?://([\w+?\.\w+])+([a-zA-Z0-9\~\!\@\#\$\%\^\&amp;\*\(\)_\-\=\+\\\/\?\.\:\;\'\,]*)?", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                    System.Text.RegularExpressions.MatchCollection mc = reg.Matches(outputString);
-
-                    foreach (System.Text.RegularExpressions.Match m in mc)
-                    {
-                        outputString = outputString.Replace(m.Value, "<a target='blank' href='" + m.Value + "'>" + m.Value + "</a>");
-                    }
+                    outputString = reg.Replace(outputString, "<a target='blank' href='$0'>$0</a>");
                 }
                 #endregion
 

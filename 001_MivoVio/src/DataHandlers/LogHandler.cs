@@ -95,35 +95,42 @@ namespace MivoVio.DataHandlers
                 // Opened in append mode, so each entry is added to the end of the current log
                 // file, which is created if it does not exist yet.
                 StreamWriter LogWriter = new StreamWriter(asPath, true);
-                switch (type)
+                try
                 {
-                    case LogType.Error:
-                        // Each header line carries local date and time plus the UTC time in
-                        // brackets; message and stack trace may be null and then write blank
-                        // lines.
-                        LogWriter.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + " (" + DateTime.UtcNow.ToString() + ") " + name);
-                        LogWriter.WriteLine("");
-                        LogWriter.WriteLine("Message:");
-                        LogWriter.WriteLine(message);
-                        LogWriter.WriteLine("");
-                        LogWriter.WriteLine("Stack Trace:");
-                        LogWriter.WriteLine(content);
-                        break;
+                    switch (type)
+                    {
+                        case LogType.Error:
+                            // Each header line carries local date and time plus the UTC time in
+                            // brackets; message and stack trace may be null and then write blank
+                            // lines.
+                            LogWriter.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + " (" + DateTime.UtcNow.ToString() + ") " + name);
+                            LogWriter.WriteLine("");
+                            LogWriter.WriteLine("Message:");
+                            LogWriter.WriteLine(message);
+                            LogWriter.WriteLine("");
+                            LogWriter.WriteLine("Stack Trace:");
+                            LogWriter.WriteLine(content);
+                            break;
 
-                    case LogType.Connections:
-                        LogWriter.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + " (" + DateTime.UtcNow.ToString() + ") " + name);
-                        break;
+                        case LogType.Connections:
+                            LogWriter.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + " (" + DateTime.UtcNow.ToString() + ") " + name);
+                            break;
 
-                    case LogType.Notifications:
-                        LogWriter.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + " (" + DateTime.UtcNow.ToString() + ") " + name);
-                        LogWriter.WriteLine("");
-                        LogWriter.WriteLine("Message:");
-                        LogWriter.WriteLine(content);
-                        break;
+                        case LogType.Notifications:
+                            LogWriter.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + " (" + DateTime.UtcNow.ToString() + ") " + name);
+                            LogWriter.WriteLine("");
+                            LogWriter.WriteLine("Message:");
+                            LogWriter.WriteLine(content);
+                            break;
+                    }
+                    LogWriter.WriteLine("");
+                    LogWriter.WriteLine("-----------------------------------------------------------");
                 }
-                LogWriter.WriteLine("");
-                LogWriter.WriteLine("-----------------------------------------------------------");
-                LogWriter.Close();
+                finally
+                {
+                    // Closed after a failed write too, so the file is not left open.
+                    LogWriter.Close();
+                }
             }
         }
         /// <summary>

@@ -86,7 +86,10 @@ namespace MivoVio.DataHandlers
                     // Every provider reports through the one shared handler, which maps the sender
                     // back to its profile.
                     plgProvider.AddNotification += new NotifyHelper.AddNotificationDel(plgProvider_AddNotification);
-                    PluginProviderInstances[profileGUID] =plgProvider;
+                    lock (PluginLocker)
+                    {
+                        PluginProviderInstances[profileGUID] =plgProvider;
+                    }
                 }
             }
         }
@@ -137,13 +140,16 @@ namespace MivoVio.DataHandlers
             string plgGuid = string.Empty;
             if (realSender != null) //for some plug ins (like the builtin method), we're sending this as null to indicate that they're notifications that are not bound to a reminder
             {
-                // Reference lookup by value is a linear scan over all instances.
-                foreach (KeyValuePair<string, INotifyPluginProvider> pc in PluginProviderInstances)
+                // Reference lookup by value is a linear scan over all instances, under the lock.
+                lock (PluginLocker)
                 {
-                    if (realSender.Equals(pc.Value))
+                    foreach (KeyValuePair<string, INotifyPluginProvider> pc in PluginProviderInstances)
                     {
-                        plgGuid = pc.Key;
-                        break;
+                        if (realSender.Equals(pc.Value))
+                        {
+                            plgGuid = pc.Key;
+                            break;
+                        }
                     }
                 }
             }

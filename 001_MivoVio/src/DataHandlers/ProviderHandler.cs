@@ -69,6 +69,7 @@ namespace MivoVio.DataHandlers
             // no empty file is created for them.
             if (info.Extension.ToUpperInvariant().Contains("XML"))
             {
+                XmlTextReader xmlRead = null;
                 try
                 {
                     #region Read from File
@@ -86,7 +87,7 @@ namespace MivoVio.DataHandlers
                         xmlWrite.Close();
                     }
 
-                    XmlTextReader xmlRead = new XmlTextReader(fileLocation);
+                    xmlRead = new XmlTextReader(fileLocation);
                     // External entities and DTD references are not resolved while reading the
                     // provider file.
                     xmlRead.XmlResolver = null;
@@ -105,7 +106,7 @@ namespace MivoVio.DataHandlers
                                 providers.Add(p);
                         }
                     }
-                    // On an exception the reader is not closed, and providers read before the
+                    // On an exception the reader is closed below, and providers read before the
                     // failure are still returned.
                     xmlRead.Close();
                     #endregion
@@ -117,6 +118,11 @@ namespace MivoVio.DataHandlers
                         message,
                         message,
                         ex);
+                }
+                finally
+                {
+                    if (xmlRead != null)
+                        xmlRead.Close();
                 }
             }
 
@@ -164,13 +170,15 @@ namespace MivoVio.DataHandlers
                             provider.Enabled = enabled;
                             break;
                         case "PROVIDERFIELDS":
-                            // On entry the reader still sits on ProviderFields itself, so this
-                            // loop body may not run; each ReadProviderField call consumes one
+                            // Each pass steps off ProviderFields or the end of the last field and
+                            // stops at the closing ProviderFields tag; an empty ProviderFields
+                            // element has no fields. Each ReadProviderField call consumes one
                             // field.
-                            while (xmlRead.Name.ToUpperInvariant() != "PROVIDERFIELDS" && xmlRead.NodeType != XmlNodeType.EndElement)
+                            while (!xmlRead.IsEmptyElement && xmlRead.Read() && xmlRead.NodeType != XmlNodeType.EndElement)
                             {
                                 // read the provider fields...
-                                ReadProviderField(ref xmlRead, ref provider);
+                                if (xmlRead.Name.ToUpperInvariant() == "PROVIDERFIELD")
+                                    ReadProviderField(ref xmlRead, ref provider);
                                 // Guards against an endless loop when the document ends before the
                                 // closing tag is found.
                                 if (xmlRead.EOF)
@@ -224,9 +232,11 @@ namespace MivoVio.DataHandlers
         {
             try
             {
-                // Copies the values so the writer enumerates a snapshot, although this copy is
-                // taken outside the lock.
-                WriteProvidersToFile(AppPath.ProviderFilePath, new List<Provider>(Providers.Values));
+                // Copies the values under the lock so the writer enumerates a snapshot.
+                lock (ProviderLocker)
+                {
+                    WriteProvidersToFile(AppPath.ProviderFilePath, new List<Provider>(Providers.Values));
+                }
             }
             catch (Exception ex)
             {
@@ -245,7 +255,10 @@ namespace MivoVio.DataHandlers
         {
             try
             {
-                WriteProvidersToFile(fileLocation, new List<Provider>(Providers.Values));
+                lock (ProviderLocker)
+                {
+                    WriteProvidersToFile(fileLocation, new List<Provider>(Providers.Values));
+                }
             }
             catch (Exception ex)
             {

@@ -33,7 +33,7 @@ namespace MivoVio.DataHandlers
         {
             string strSettingsPath;
             Settings settings;
-            XmlTextReader xReader;
+            XmlTextReader xReader = null;
             bool blnTemp;
             int intTemp;
 
@@ -56,8 +56,8 @@ namespace MivoVio.DataHandlers
                         SaveSettings(settings, strSettingsPath);
                     }
 
-                    // If an exception is thrown before Close further down, this reader is not
-                    // closed and the file stays open.
+                    // If an exception is thrown before Close further down, or the file has no
+                    // Settings element, this reader is closed at the end of the try.
                     xReader = new XmlTextReader(AppPath.SettingsFilePath);
                     // Stops the reader from resolving external DTDs or entities referenced by the
                     // file.
@@ -212,6 +212,13 @@ namespace MivoVio.DataHandlers
                     // values were applied before the error.
                     TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", strMessage, strMessage, ex);
                 }
+                finally
+                {
+                    if (xReader != null)
+                    {
+                        xReader.Close();
+                    }
+                }
             } // end lock
         }
 
@@ -222,7 +229,7 @@ namespace MivoVio.DataHandlers
         private static void WriteSettingsToFile(Settings settings, string filePath)
         {
             string strFilePath;
-            XmlTextWriter settingsWriter;
+            XmlTextWriter settingsWriter = null;
 
             try
             {
@@ -341,6 +348,14 @@ namespace MivoVio.DataHandlers
                 // replaced by the caller, so memory and disk can differ afterwards.
                 TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", strMessage, strMessage, ex);
             } // end catch
+            finally
+            {
+                // Closed after an error too, so the file is not left locked.
+                if (settingsWriter != null)
+                {
+                    settingsWriter.Close();
+                }
+            }
         }
 
         /// <summary>

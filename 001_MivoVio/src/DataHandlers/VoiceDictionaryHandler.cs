@@ -64,6 +64,7 @@ namespace MivoVio.DataHandlers
             // list and is never created.
             if (file.Extension.ToUpperInvariant().Contains("XML"))
             {
+                XmlTextReader Xtr = null;
                 try
                 {
                     // A missing file is first written with the default entries, so a first run
@@ -79,7 +80,7 @@ namespace MivoVio.DataHandlers
                         Xtw.Close();
                     }
 
-                    XmlTextReader Xtr = new XmlTextReader(fileLocation);
+                    Xtr = new XmlTextReader(fileLocation);
                     // Clearing the resolver stops external entities or DTDs in the file from being
                     // fetched.
                     Xtr.XmlResolver = null;
@@ -104,6 +105,11 @@ namespace MivoVio.DataHandlers
                     // returned.
                     String exceptionMessage = "Error occurred while getting voice entries from file";
                     TrackingHelper.TrackError(TrackingHelper.RecordType.Both, "Error Occurred", exceptionMessage, exceptionMessage, ex);
+                }
+                finally
+                {
+                    if (Xtr != null)
+                        Xtr.Close();
                 }
             }
             return voiceEntryList;
@@ -133,8 +139,7 @@ namespace MivoVio.DataHandlers
                         }
                         break;
                     case "key":
-                        // A missing key attribute leaves Key unset, and the load then fails when
-                        // the entry is added to the dictionary.
+                        // A missing key attribute leaves the constructor's empty Key.
                         entry.Key = xmlRead.Value;
                         break;
                     case "val":
@@ -192,9 +197,12 @@ namespace MivoVio.DataHandlers
         {
             try
             {
-                // The snapshot of values is taken outside the lock, so it can race with a load in
-                // progress.
-                WriteVoiceEntriesToFile(AppPath.VoiceDictionaryFilePath, new List<VoiceEntry>(VoiceDictionary.Values));
+                // The snapshot of values is taken under the lock, so a load in progress finishes
+                // first.
+                lock (VoiceLocker)
+                {
+                    WriteVoiceEntriesToFile(AppPath.VoiceDictionaryFilePath, new List<VoiceEntry>(VoiceDictionary.Values));
+                }
             }
             catch (Exception ex)
             {
@@ -205,7 +213,10 @@ namespace MivoVio.DataHandlers
 
         public static void WriteVoiceEntriesToFile(string fileLocation)
         {
-            WriteVoiceEntriesToFile(fileLocation, new List<VoiceEntry>(VoiceDictionary.Values));
+            lock (VoiceLocker)
+            {
+                WriteVoiceEntriesToFile(fileLocation, new List<VoiceEntry>(VoiceDictionary.Values));
+            }
         }
 
         /// <summary>
@@ -264,10 +275,9 @@ namespace MivoVio.DataHandlers
                             {
                                 if (textWords[i] == dicEntry.Value.Key)
                                 {
+                                    // Every matching word is replaced; "4 of 4" becomes
+                                    // "forr of forr".
                                     textWords[i] = dicEntry.Value.Val;
-                                    // Only the first matching word is replaced per entry; "4 of 4"
-                                    // becomes "forr of 4".
-                                    break;
                                 }
                             }
                             result = String.Join(" ", textWords.ToArray());

@@ -120,11 +120,16 @@ namespace MivoVio.HelperClasses
                 }
             }
 
-            // An item queued after the loop exits but before this flag clears will not start a new
-            // thread and waits for the next AddToQueue.
+            // An item queued after the loop exits but before this flag clears found the flag set,
+            // so a new thread is started for it here.
             lock (VoiceLocker)
             {
                 IsQueueProcessing = false;
+                if (VoiceQueue.Count > 0)
+                {
+                    StartVoiceQueue();
+                    IsQueueProcessing = true;
+                }
             }
         }
 

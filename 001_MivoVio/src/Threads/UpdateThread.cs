@@ -129,19 +129,19 @@ namespace MivoVio.Threads
             // Loop for ever in a low priority thread
             while (true)
             {
-                // The sleep sits inside the try, so a pass that throws skips the ten-second wait
-                // and starts the next pass at once.
+                // The sleep follows the try, so a pass that throws still waits ten seconds before
+                // the next pass.
                 try
                 {
                     UpdateMethod();
-
-                    // Sleep for 10 seconds (10,000 milliseconds)
-                    Thread.Sleep(10000);
                 }
                 catch (Exception ex)
                 {
                     LogHandler.WriteLog(LogHandler.LogType.Error, "Error in update thread", ex.ToString());
                 }
+
+                // Sleep for 10 seconds (10,000 milliseconds)
+                Thread.Sleep(10000);
             }
         }
 
@@ -152,12 +152,22 @@ namespace MivoVio.Threads
         /// </summary>
         public static void PerformAsyncUpdate()
         {
-            // No exception handling surrounds UpdateMethod here, so an exception leaves
-            // AsyncThreadPerforming true and ends this thread. Nothing in this method stops it
-            // from running at the same time as the timed loop.
+            // An exception is logged as in the timed loop and AsyncThreadPerforming is cleared
+            // whatever happens. Nothing in this method stops it from running at the same time as
+            // the timed loop.
             AsyncThreadPerforming = true;
-            UpdateMethod();
-            AsyncThreadPerforming = false;
+            try
+            {
+                UpdateMethod();
+            }
+            catch (Exception ex)
+            {
+                LogHandler.WriteLog(LogHandler.LogType.Error, "Error in update thread", ex.ToString());
+            }
+            finally
+            {
+                AsyncThreadPerforming = false;
+            }
         }
 
         /// <summary>
@@ -214,8 +224,7 @@ namespace MivoVio.Threads
             {
                 // Display from All Notifications
                 case "tvAllNotifications":
-                    ActiveReminders = new List<Reminder>(externalReminders);
-                    ActiveReminders.AddRange(internalReminders);
+                    ActiveReminders = new List<Reminder>(externalReminders.Concat(internalReminders));
                     break;
                 
                 // Display from MivoVio
