@@ -57,7 +57,7 @@ namespace MivoVio.DataHandlers
                     }
 
                     // If an exception is thrown before Close further down, or the file has no
-                    // Settings element, this reader is closed at the end of the try.
+                    // Settings element, the finally block below closes this reader.
                     xReader = new XmlTextReader(AppPath.SettingsFilePath);
                     // Stops the reader from resolving external DTDs or entities referenced by the
                     // file.
