@@ -41,8 +41,8 @@ namespace MivoVio.DataHandlers
                     FileInfo fi = new FileInfo(file);
                     if (fi.Extension.ToUpperInvariant() == ".DLL" || fi.Extension.ToUpperInvariant() == ".EXE")
                     {
-                        Assembly test = Assembly.LoadFile(file);
-                        foreach (System.Type type in test.GetTypes())
+                        Assembly assembly = Assembly.LoadFile(file);
+                        foreach (System.Type type in assembly.GetTypes())
                         {
                             // Case-insensitive lookup by full interface name, so providers are
                             // matched by name and not by Type identity.
@@ -50,7 +50,7 @@ namespace MivoVio.DataHandlers
                             {
                                 pluginNames.Add(type.ToString());
                             }
-                            Type thisType = test.GetType(type.ToString());
+                            Type thisType = assembly.GetType(type.ToString());
                             // Every type of the assembly is recorded, not only providers, so
                             // GetTypesList also lists non-provider types.
                             if (thisType != null)
@@ -58,7 +58,7 @@ namespace MivoVio.DataHandlers
                         }
                         // Keyed by full file path, the same value stored in PluginTypeNames, so
                         // the two lookups connect.
-                        PluginProviderAssemblies[file] = test;
+                        PluginProviderAssemblies[file] = assembly;
                     }
                 }
             }
@@ -80,7 +80,7 @@ namespace MivoVio.DataHandlers
                 PluginProviderAssemblies.TryGetValue(path, out plgAssembly);
                 if (plgAssembly != null)
                 {
-                    INotifyPluginProvider plgProvider = plgAssembly.CreateInstance(type.ToString()) as INotifyPluginProvider;
+                    INotifyPluginProvider plgProvider = plgAssembly.CreateInstance(type) as INotifyPluginProvider;
                     if (plgProvider == null)
                         return;
                     // Every provider reports through the one shared handler, which maps the sender

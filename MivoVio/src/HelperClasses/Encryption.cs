@@ -9,8 +9,7 @@ namespace MivoVio.HelperClasses
         {
             try
             {
-                byte[] toEncode = new byte[valueToEncrypt.Length];
-                toEncode = System.Text.Encoding.UTF8.GetBytes(valueToEncrypt);
+                byte[] toEncode = System.Text.Encoding.UTF8.GetBytes(valueToEncrypt);
                 string encodedString = System.Convert.ToBase64String(toEncode);
                 return encodedString;
             }

@@ -118,7 +118,7 @@ namespace MivoVio.HelperClasses
             bool nodeSelected = false;
 
             //Set the focused node.
-            switch (currentNode.ToString())
+            switch (currentNode)
             {
                 case TreeMivoVio:
                     if (mivoVioNode != null)
@@ -170,7 +170,7 @@ namespace MivoVio.HelperClasses
                 return;
 
             TreeNode rootNode = null;
-            TreeNode sNotifyNode = null;
+            TreeNode mivoVioNode = null;
             TreeNode smarterMailNode = null;
             TreeNode smarterTrackNode = null;
             TreeNode smarterStatsNode = null;
@@ -185,7 +185,7 @@ namespace MivoVio.HelperClasses
                         rootNode = node;
                         break;
                     case TreeMivoVio:
-                        sNotifyNode = node;
+                        mivoVioNode = node;
                         break;
                     case TreeSmarterMail:
                         smarterMailNode = node;
@@ -210,7 +210,7 @@ namespace MivoVio.HelperClasses
             UpdateProductNodes(smarterTrackNode, ref totalReminders);
             UpdateProductNodes(smarterStatsNode, ref totalReminders);
             UpdateProductNodes(webserviceProviderNode, ref totalReminders);
-            UpdateProductNodes(sNotifyNode, ref totalReminders);
+            UpdateProductNodes(mivoVioNode, ref totalReminders);
             UpdateProductNodes(pluginProviderNode, ref totalReminders);
 
             AddEndCount(rootNode, "All Notifications", totalReminders);
@@ -226,11 +226,11 @@ namespace MivoVio.HelperClasses
             // fixed key.
             if (updateNode.Name == TreeMivoVio)
             {
-                int sNotifyReminders = 0;
-                UpdateThread.ProfileReminderCounts.TryGetValue("{E06183F2-F7A9-4c5b-860D-2073A5C78EF5}", out sNotifyReminders);
-                AddEndCount(updateNode, "MivoVio", sNotifyReminders);
+                int mivoVioReminders = 0;
+                UpdateThread.ProfileReminderCounts.TryGetValue(UpdateThread.INTERNALREMINDERSKEY, out mivoVioReminders);
+                AddEndCount(updateNode, "MivoVio", mivoVioReminders);
 
-                productReminders += sNotifyReminders;
+                productReminders += mivoVioReminders;
             }
             else
             {
